@@ -1,0 +1,47 @@
+namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
+{
+    using System;
+    using System.Globalization;
+    using Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest.Properties;
+
+    internal static class EnumHelper
+    {
+        public static DisplayItem GetDisplayItemForEnum<T>(T item)
+        {
+            return new DisplayItem(GetDisplayNameForEnum(item), item);
+        }
+
+        public static T GetEnum<T>(string text)
+        {
+            T res;
+            var names = Enum.GetNames(typeof(T));
+            foreach (string name in names)
+            {
+                // Matching is a case-insensitive suffix test in declaration order, so the first
+                // name ending with the text wins; an empty text therefore matches the first name.
+                if (name.ToLower(CultureInfo.InvariantCulture).Trim().EndsWith(text.ToLower(CultureInfo.InvariantCulture).Trim()))
+                {
+                    res = (T)Enum.Parse(typeof(T), name);
+                    return res;
+                }
+            }
+
+            throw new ArgumentException("Invalid text parameter");
+        }
+
+        private static string GetDisplayNameForEnum<T>(T value)
+        {
+            // The resource key is the value's name without its first character, or without its
+            // first four when it starts with "Enum".
+            int start = value.ToString().IndexOf("Enum") == 0 ? 4 : 1;
+            string displayName = SystemContext.Instance.GetString(EnumResources.ResourceManager, value.ToString().Substring(start));
+            // When no resource text exists, the raw enum name is shown instead.
+            if (string.IsNullOrEmpty(displayName))
+            {
+                displayName = value.ToString();
+            }
+
+            return displayName;
+        }
+    }
+}
