@@ -31,9 +31,8 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
 
         private static string GetDisplayNameForEnum<T>(T value)
         {
-            // The resource key is the value's name without its first character, or without its
-            // first four when it starts with "Enum".
-            int start = value.ToString().IndexOf("Enum") == 0 ? 4 : 1;
+            // The resource key is the value's whole name, less an "Enum" prefix where there is one.
+            int start = value.ToString().IndexOf("Enum") == 0 ? 4 : 0;
             string displayName = SystemContext.Instance.GetString(EnumResources.ResourceManager, value.ToString().Substring(start));
             // When no resource text exists, the raw enum name is shown instead.
             if (string.IsNullOrEmpty(displayName))
