@@ -57,7 +57,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
         public event EventHandler<DataPackageChangedEventArgs> DataPackageChanged;
 
         /// <summary>
-        /// Stays null until Update reads a non-null configuration set.
+        /// Null until Update runs, and after an Update that found no loop configuration.
         /// </summary>
         public List<AudioLoopbackConfiguration> AudioLoopConfigurations { get; private set; }
 
@@ -135,10 +135,14 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
         public void Update()
         {
             IEnumerable<AudioLoopbackConfiguration> configurations = this.AudioLoopbackConfigurationReader.Read();
-            // A null result keeps the previous list instead of clearing it.
+            // A null result (no loop configuration in the package) clears the list.
             if (configurations != null)
             {
                 this.AudioLoopConfigurations = new List<AudioLoopbackConfiguration>(configurations);
+            }
+            else
+            {
+                this.AudioLoopConfigurations = null;
             }
         }
 
@@ -170,16 +174,18 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
 
         /// <summary>
         /// Every completion is treated as a failure, because a run only completes here when it was
-        /// not stopped by the user. The test is stopped as well so it does not keep running.
+        /// not stopped by the user. The test is stopped as well so it does not keep running, after
+        /// unsubscribing, so the completion of that stop is not reported as a second failure.
         /// </summary>
         private void HandleTestCompleted(object sender, AsyncCompletedEventArgs e)
         {
             this.actionReporting.Send(new ActionReport("AudioLoopbackTest", "Audio Loopback Test", ActionStatus.Failed, Properties.Resources.AudioLoopbackTestEndedWithError));
+            this.test.RunTestCompleted -= this.HandleTestCompleted;
             this.test.StopTestAsync();
 
             if (this.ErrorOccured != null)
             {
-                // The error may be null if the run completed without an exception.
+                // The error is the exception with which the phone refused the run.
                 this.ErrorOccured(this, new ErrorOccuredEventArgs(e.Error));
             }
         }

@@ -1,8 +1,11 @@
 namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest.Tests
 {
     using System;
+    using System.Collections.Generic;
     using System.Diagnostics;
     using System.IO;
+    using System.Runtime.InteropServices;
+    using System.Text.RegularExpressions;
     using System.Threading;
     using System.Windows.Forms;
     using Nokia.CareSuite.DataPackages;
@@ -10,6 +13,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest.Tests
     using Nokia.CareSuite.ProductAdaptation;
     using Nokia.CareSuite.ProductModeManagement;
     using Nokia.CareSuite.Reporting.ActionReporting;
+    using Nokia.ProductApi.AudioVisual;
     using Xunit;
 
     /// <summary>
@@ -54,6 +58,8 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest.Tests
             this.productModeManager.Mode = PapiProductMode.Test;
             this.papi.SetReady(true);
             this.AssertWarning(null, true);
+            this.dataPackage.Select(NoLoops);
+            this.AssertWarning(Resources.ConfigurationNotAvailableMessage, false);
             this.dataPackage.Select(null);
             this.AssertWarning(Resources.NoDatapackageSelectedText, false);
         }
@@ -83,6 +89,25 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest.Tests
             this.WaitFor(Resources.AudioLoopbackTestStoppedByUser);
             Thread.Sleep(300);
             Assert.DoesNotContain("Failed", this.output.ToString());
+        }
+
+        [Fact]
+        public void ARefusedRunRaisesOneErrorWithThePhonesExceptionAndTheNextRunPlays()
+        {
+            var model = new PapiAudioLoopbackTestModel(this.papi, this.dataPackage, new ConsoleActionReporting(), this.productModeManager);
+            var errors = new List<Exception>();
+            model.ErrorOccured += (sender, e) => { lock (errors) { errors.Add(e.Error); } };
+            this.papi.SetReady(true);
+
+            model.RunTestAsync();
+            this.WaitFor(Resources.AudioLoopbackTestEndedWithError);
+            Thread.Sleep(300);
+            Assert.Equal("The route needs an input and an output other than NA.", Assert.IsType<COMException>(Assert.Single(errors)).Message);
+            Assert.Single(Regex.Matches(this.output.ToString(), "Failed"));
+            model.SetInputType(new AudioInputWithMode(EnumAudioLoopbackInput.Microphone, EnumAudioLoopbackMode.Balanced));
+            model.SetOutputType(new AudioOutputWithMode(EnumAudioLoopbackOutput.Earpiece, EnumAudioLoopbackMode.Balanced));
+            model.RunTestAsync();
+            this.WaitFor("Phone: loopback from Microphone Balanced to Earpiece Balanced");
         }
 
         [Fact]
