@@ -118,7 +118,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
             }
 
             this.SetRunning(false);
-            MessageBox.Show(this, message, this.start.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(this, message, "Audio loopback test", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         private static ComboBox CreateList(string name)
