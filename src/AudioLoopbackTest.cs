@@ -20,17 +20,23 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
             var product = (IProduct5)this.Papi.GetProduct();
             var audioControl = (IAudioControl14)product.AudioVisual.AudioTests.AudioControl;
 
-            // The audio server registration wraps the test, and a COMException thrown partway
-            // through skips the sign-out below.
+            // The audio server registration wraps the test, and the sign-out below runs after a
+            // COMException thrown partway through too.
             audioControl.RegisterInToAudioServer();
-            AudioLoopbackParams audioLoopbackParams = audioControl.CreateLoopbackParams();
+            try
+            {
+                AudioLoopbackParams audioLoopbackParams = audioControl.CreateLoopbackParams();
 
-            // One input and one output, each with its mode, are passed to the phone as a single
-            // parameter set.
-            audioLoopbackParams.AddInput(configuration.Input, configuration.InputMode);
-            audioLoopbackParams.AddOutput(configuration.Output, configuration.OutputMode);
-            audioControl.ExecuteLoopbackTest(audioLoopbackParams);
-            audioControl.RegisterOutFromAudioServer();
+                // One input and one output, each with its mode, are passed to the phone as a single
+                // parameter set.
+                audioLoopbackParams.AddInput(configuration.Input, configuration.InputMode);
+                audioLoopbackParams.AddOutput(configuration.Output, configuration.OutputMode);
+                audioControl.ExecuteLoopbackTest(audioLoopbackParams);
+            }
+            finally
+            {
+                audioControl.RegisterOutFromAudioServer();
+            }
         }
 
         /// <summary>

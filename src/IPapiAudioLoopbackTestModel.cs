@@ -20,6 +20,8 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
 
         bool IsProductInTestMode();
 
+        bool IsProductConnected();
+
         void RunTestAsync();
 
         void StopTestAsync();

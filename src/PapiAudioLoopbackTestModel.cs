@@ -99,6 +99,11 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
             return productMode == PapiProductMode.Test;
         }
 
+        public bool IsProductConnected()
+        {
+            return this.papi.IsReady;
+        }
+
         public void RunTestAsync()
         {
             this.actionReporting.Send(new ActionReport("AudioLoopbackTest", "Audio Input Test", ActionStatus.Starting, Properties.Resources.AudioTestStarted));
@@ -185,7 +190,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
 
             if (this.ErrorOccured != null)
             {
-                // The error is the exception with which the phone refused the run.
+                // The error may be null if the run completed without an exception.
                 this.ErrorOccured(this, new ErrorOccuredEventArgs(e.Error));
             }
         }

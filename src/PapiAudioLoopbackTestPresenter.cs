@@ -81,7 +81,8 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
 
         private void HandleErrorOccured(object sender, ErrorOccuredEventArgs e)
         {
-            this.view.ShowWarningDialog(e.Error.Message);
+            // A completion without an exception is shown with the general failure text.
+            this.view.ShowWarningDialog(e.Error != null ? e.Error.Message : Resources.AudioLoopbackTestEndedWithError);
         }
 
         private void InvalidateView(List<AudioLoopbackConfiguration> configurations)
@@ -139,10 +140,17 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
         }
 
         /// <summary>
-        /// This follows the same steps as a product change, apart from the connection check.
+        /// This follows the same steps as a product change, and takes the connection from the model.
         /// </summary>
         private void HandleDataPackageChanged(object sender, DataPackageChangedEventArgs e)
         {
+            if (!this.model.IsProductConnected())
+            {
+                this.view.SetViewState(ViewState.WarningWithoutProperties, Resources.NoProductConnectedText);
+
+                return;
+            }
+
             if (!e.DataPackageAvailable)
             {
                 this.view.SetViewState(ViewState.WarningWithoutProperties, Resources.NoDatapackageSelectedText);
