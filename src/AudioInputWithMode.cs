@@ -41,14 +41,14 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
         internal static IList<AudioInputWithMode> GetAll()
         {
             IList<AudioInputWithMode> allInputs = new List<AudioInputWithMode>();
-            var inputModes = new List<EnumAudioLoopbackInput>((EnumAudioLoopbackInput[])System.Enum.GetValues(typeof(EnumAudioLoopbackInput)));
+            var inputs = new List<EnumAudioLoopbackInput>((EnumAudioLoopbackInput[])System.Enum.GetValues(typeof(EnumAudioLoopbackInput)));
             var modes = new List<EnumAudioLoopbackMode>((EnumAudioLoopbackMode[])System.Enum.GetValues(typeof(EnumAudioLoopbackMode)));
 
-            foreach (var inputMode in inputModes)
+            foreach (var input in inputs)
             {
                 foreach (var mode in modes)
                 {
-                    allInputs.Add(new AudioInputWithMode(inputMode, mode));
+                    allInputs.Add(new AudioInputWithMode(input, mode));
                 }
             }
 

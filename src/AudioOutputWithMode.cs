@@ -40,7 +40,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
         /// </summary>
         internal static IList<AudioOutputWithMode> GetAll()
         {
-            IList<AudioOutputWithMode> allInputs = new List<AudioOutputWithMode>();
+            IList<AudioOutputWithMode> allOutputs = new List<AudioOutputWithMode>();
             var outputs = new List<EnumAudioLoopbackOutput>((EnumAudioLoopbackOutput[])System.Enum.GetValues(typeof(EnumAudioLoopbackOutput)));
             var modes = new List<EnumAudioLoopbackMode>((EnumAudioLoopbackMode[])System.Enum.GetValues(typeof(EnumAudioLoopbackMode)));
 
@@ -48,11 +48,11 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
             {
                 foreach (var mode in modes)
                 {
-                    allInputs.Add(new AudioOutputWithMode(output, mode));
+                    allOutputs.Add(new AudioOutputWithMode(output, mode));
                 }
             }
 
-            return allInputs;
+            return allOutputs;
         }
     }
 }
