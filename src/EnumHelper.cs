@@ -13,7 +13,6 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
 
         public static T GetEnum<T>(string text)
         {
-            T res;
             var names = Enum.GetNames(typeof(T));
             foreach (string name in names)
             {
@@ -21,8 +20,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
                 // name ending with the text wins; an empty text therefore matches the first name.
                 if (name.ToLower(CultureInfo.InvariantCulture).Trim().EndsWith(text.ToLower(CultureInfo.InvariantCulture).Trim()))
                 {
-                    res = (T)Enum.Parse(typeof(T), name);
-                    return res;
+                    return (T)Enum.Parse(typeof(T), name);
                 }
             }
 
