@@ -32,7 +32,6 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
             this.dataPackage = dataPackage;
             this.actionReporting = reportSender;
             this.productModeManager = productModeManager;
-            this.papi = papi;
             this.AudioLoopbackConfigurationReader = configurationReader;
 
             // Starts with a default configuration; SetInputType and SetOutputType fill it in
