@@ -43,10 +43,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
 
         internal void ChangeLoop(string loopName)
         {
-            var configuration = new List<AudioLoopbackConfiguration>(model.AudioLoopConfigurations);
+            var configurations = new List<AudioLoopbackConfiguration>(model.AudioLoopConfigurations);
             // The first loop with that exact name is used, and an unknown name leaves the current
             // input and output untouched.
-            AudioLoopbackConfiguration config = configuration.Find(delegate(AudioLoopbackConfiguration loop) { return loop.LoopName == loopName; });
+            AudioLoopbackConfiguration config = configurations.Find(delegate(AudioLoopbackConfiguration loop) { return loop.LoopName == loopName; });
 
             if (config != null)
             {
@@ -68,10 +68,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
             this.model.StopTestAsync();
         }
 
-        private static IList<string> GetLoopsWithNames(List<AudioLoopbackConfiguration> configuration)
+        private static IList<string> GetLoopNames(List<AudioLoopbackConfiguration> configurations)
         {
             IList<string> loopNames = new List<string>();
-            foreach (AudioLoopbackConfiguration loopbackConfiguration in configuration)
+            foreach (AudioLoopbackConfiguration loopbackConfiguration in configurations)
             {
                 loopNames.Add(loopbackConfiguration.LoopName);
             }
@@ -87,7 +87,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
 
         private void InvalidateView(List<AudioLoopbackConfiguration> configurations)
         {
-            this.view.SetLoopItems(GetLoopsWithNames(configurations));
+            this.view.SetLoopItems(GetLoopNames(configurations));
             this.view.SetInputItems(AudioInputWithMode.GetAll());
             this.view.SetOutputItems(AudioOutputWithMode.GetAll());
         }
