@@ -45,10 +45,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
             return ReadDataPackageConfiguration(audioLoopbackConfig).AsReadOnly();
         }
 
-        private static List<AudioLoopbackConfiguration> ReadDataPackageConfiguration(TaConfiguration taconfiguration)
+        private static List<AudioLoopbackConfiguration> ReadDataPackageConfiguration(TaConfiguration taConfiguration)
         {
-            ITaConfigurationNodes loops = taconfiguration.GetNodes("Loop");
-            var loopNamesAndConfiguration = new List<AudioLoopbackConfiguration>();
+            ITaConfigurationNodes loops = taConfiguration.GetNodes("Loop");
+            var loopConfigurations = new List<AudioLoopbackConfiguration>();
             // Loops keep the order of the data package, and every loop field is matched by suffix
             // through EnumHelper.GetEnum.
             foreach (TaConfiguration loop in loops)
@@ -61,10 +61,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioLoopbackTest
                 var output = EnumHelper.GetEnum<EnumAudioLoopbackOutput>(loop.GetString("Output"));
                 var outputMode = EnumHelper.GetEnum<EnumAudioLoopbackMode>(loop.GetString("OutputMode"));
                 var loopConfiguration = new AudioLoopbackConfiguration(name, input, inputMode, output, outputMode);
-                loopNamesAndConfiguration.Add(loopConfiguration);
+                loopConfigurations.Add(loopConfiguration);
             }
 
-            return loopNamesAndConfiguration;
+            return loopConfigurations;
         }
     }
 }
